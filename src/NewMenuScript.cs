@@ -176,6 +176,7 @@ public class NewMenuScript : MonoBehaviour {
 				nB.next.SetActive(false);
 				nB.select.SetActive(false);
 				rC.enabled = false;
+				garageMenu = 0;
 				lW.flag = false;
 				// Restores the car last saved under "Cars" so the garage exit shows that car
 				// again.
@@ -212,6 +213,7 @@ public class NewMenuScript : MonoBehaviour {
 		lW.check = true;
 		Camera.main.transform.position = new Vector3(5.06f, 1.0f, -0.21f);
 		camRotateEn = true;
+		revRotateEn = false;
 		mainMenu.GetComponent<Animator>().SetBool("FromSetting",false);
 		mainMenu.GetComponent<Animator>().SetBool("BackEnable",false);
 		mainMenu.GetComponent<Animator>().SetBool("trackenable",true);

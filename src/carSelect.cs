@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class carSelect : MonoBehaviour {
 
-	public menuscript mC;
+	public NewMenuScript mC;
 	// Use this for initialization
 	void Start () {
 		
@@ -111,95 +111,95 @@ public class carSelect : MonoBehaviour {
 
 		
 	/// <summary>
-	/// Each selection calls mC.back first and then saves the one-based car number.
+	/// Each selection calls mC.backbutton first and then saves the one-based car number.
 	/// </summary>
 	void SelectedCharacter1()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car1");
 		PlayerPrefs.SetInt("car",1);
 	}
 	void SelectedCharacter2()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car2");
 		PlayerPrefs.SetInt("car",2);
 	}
 	void SelectedCharacter3()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car3");
 		PlayerPrefs.SetInt("car",3);
 	}
 	void SelectedCharacter4()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car4");
 		PlayerPrefs.SetInt("car",4);
 	}
 	void SelectedCharacter5()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car5");
 		PlayerPrefs.SetInt("car",5);
 	}
 	void SelectedCharacter6()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car6");
 		PlayerPrefs.SetInt("car",6);
 	}
 	void SelectedCharacter7()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car7");
 		PlayerPrefs.SetInt("car",7);
 	}
 	void SelectedCharacter8()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car8");
 		PlayerPrefs.SetInt("car",8);
 	}
 	void SelectedCharacter9()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car9");
 		PlayerPrefs.SetInt("car",9);
 	}
 	void SelectedCharacter10()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car10");
 		PlayerPrefs.SetInt("car",10);
 	}
 	void SelectedCharacter11()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car11");
 		PlayerPrefs.SetInt("car",11);
 	}
 	void SelectedCharacter12()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car12");
 		PlayerPrefs.SetInt("car",12);
 	}
 	void SelectedCharacter13()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car13");
 		PlayerPrefs.SetInt("car",13);
 	}
 	void SelectedCharacter14()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car14");
 		PlayerPrefs.SetInt("car",14);
 	}
 	void SelectedCharacter15()    
 	{
-		mC.back ();
+		mC.backbutton ();
 		Debug.Log("car15");
 		PlayerPrefs.SetInt("car",15);
 	}
