@@ -19,6 +19,7 @@ public class Game
 	Dictionary<GameObject, string> seen = new Dictionary<GameObject, string>();
 
 	public bool Running { get; private set; } = true;
+	public string Scene { get; private set; }
 
 	public Game(TextWriter output)
 	{
@@ -131,6 +132,7 @@ public class Game
 		EngineHost.ClearScene();
 		if (!Scenes.Build(scene)) throw new ArgumentException("unknown scene: " + scene + " (menu, Level1 .. Level9)");
 		output.WriteLine("loaded " + scene);
+		Scene = scene;
 		seen = Snapshot();
 	}
 

@@ -179,7 +179,7 @@ public static class Scenes
 		AIC[] drivers = new AIC[4];
 		for (int i = 0; i < 4; i++)
 		{
-			Vector3 grid = new Vector3(12 + 8 * (i / 2), 0.5f, i % 2 == 0 ? -124 : -116);
+			Vector3 grid = new Vector3(12 + 12 * (i / 2), 0.5f, i % 2 == 0 ? -124 : -116);
 			drivers[i] = AICar("AI" + (i + 1), grid, path, table);
 		}
 		ready.AICarmovement1 = drivers[0];
