@@ -129,7 +129,6 @@ public class Game
 
 	void Load(string scene)
 	{
-		EngineHost.ClearScene();
 		if (!Scenes.Build(scene)) throw new ArgumentException("unknown scene: " + scene + " (menu, Level1 .. Level9)");
 		output.WriteLine("loaded " + scene);
 		Scene = scene;
@@ -245,7 +244,7 @@ public class Game
 
 	void List(GameObject go, string indent)
 	{
-		output.WriteLine(indent + go.name + (go.activeSelf ? "" : " (inactive)") + "  " + string.Join(", ", EngineHost.ComponentsOf(go).Skip(1).Select(c => c.GetType().Name)));
+		output.WriteLine((indent + go.name + (go.activeSelf ? "" : " (inactive)") + "  " + string.Join(", ", EngineHost.ComponentsOf(go).Skip(1).Select(c => c.GetType().Name))).TrimEnd());
 		foreach (GameObject child in EngineHost.Objects.Where(o => o.transform.parent == go.transform)) List(child, indent + "  ");
 	}
 

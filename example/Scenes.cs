@@ -8,12 +8,15 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
+	// Clears the scene and builds the named one; false for a name that is no scene.
 	public static bool Build(string scene)
 	{
 		int level;
-		if (scene == "menu") Menu();
-		else if (scene.StartsWith("Level") && int.TryParse(scene.Substring(5), out level) && level >= 1 && level <= 9) Race();
-		else return false;
+		bool race = scene.StartsWith("Level") && int.TryParse(scene.Substring(5), out level) && level >= 1 && level <= 9;
+		if (scene != "menu" && !race) return false;
+		EngineHost.ClearScene();
+		if (race) Race();
+		else Menu();
 		return true;
 	}
 
