@@ -86,7 +86,7 @@ namespace UnityEngine
 			Input.frameMouseUp = false;
 		}
 
-		static bool Live(MonoBehaviour script) { return script.enabled && script.gameObject.activeInHierarchy && scripts.Contains(script); }
+		static bool Live(MonoBehaviour script) { return script.enabled && script.gameObject.activeInHierarchy; }
 
 		static void Each(string message)
 		{
