@@ -219,12 +219,10 @@ public class Game
 		Dictionary<GameObject, string> view = new Dictionary<GameObject, string>();
 		foreach (GameObject go in EngineHost.Objects)
 		{
-			bool shown = go.activeSelf;
-			for (Transform t = go.transform.parent; t != null; t = t.parent) shown = shown && t.gameObject.activeSelf;
 			Text text = go.GetComponent<Text>();
 			Image image = go.GetComponent<Image>();
 			Animator animator = go.GetComponent<Animator>();
-			string state = !shown || (text != null && !text.enabled) || (image != null && !image.enabled) ? "hidden" : text != null ? "\"" + text.text + "\"" : "shown";
+			string state = !go.activeInHierarchy || (text != null && !text.enabled) || (image != null && !image.enabled) ? "hidden" : text != null ? "\"" + text.text + "\"" : "shown";
 			view[go] = animator == null ? state : state + " [" + animator + "]";
 		}
 		return view;
