@@ -141,6 +141,7 @@ public static class Scenes
 		wallet.ErrorHeader = Label("ErrorHeader", "Error", walletObject.transform);
 		menu.lW = wallet;
 		laps.lW = wallet;
+		carSwitch.lW = wallet;
 
 		Make("CarSelect").AddComponent<carSelect>().mC = menu;
 	}

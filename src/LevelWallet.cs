@@ -45,8 +45,8 @@ public class LevelWallet : MonoBehaviour
 	{
 		MoneyText.text = Money.ToString();
 		PlayerPrefs.SetInt ("Moneys", Money);
-		// Runs one scan per request: check is set true by a purchase or by opening the garage and
-		// cleared after the scan.
+		// Runs one scan per request: check is set true by a purchase, by opening the garage or by
+		// a car switch, and cleared after the scan.
 		if (check) {
 			for (i = 0; i<activates.Length; i++) {
 				if (activates [i] == nB.currentcar) {

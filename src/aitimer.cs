@@ -36,7 +36,7 @@ public class aitimer : MonoBehaviour {
     }
 
 	void OnTriggerExit(Collider car){
-		if (gameObject.tag == "lap") {
+		if (car.gameObject.tag == "lap") {
 			// The timer restarts from whole seconds because Time.time is truncated to an int.
 			startTimer = (int)Time.time;
 		}

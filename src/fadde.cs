@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Fades the renderer's alpha in, calls nT to change the selection, then fades out and hides
-/// nT.fades.
+/// nT.fades, ready to fade in again the next time it is shown.
 /// </summary>
 public class fadde : MonoBehaviour {
 
@@ -39,7 +39,8 @@ public class fadde : MonoBehaviour {
 		}
 		
 		if(timer <=0){
-			timer = 0;
+			timer = 3;
+			count = true;
 			nT.fades.SetActive(false);
 		}
 	}

@@ -2,13 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// Switches the garage car behind fadde's fade: nexts steps forward and prev steps back, both with
-/// wrap.
+/// wrap, and asks the wallet to check whether the car now shown is owned.
 /// </summary>
 public class next : MonoBehaviour {
 
 	public GameObject fades;
 	public bool prevornext;
 	public nextButton nB;
+	public LevelWallet lW;
 
 	public void nexts()
 	{
@@ -22,6 +23,7 @@ public class next : MonoBehaviour {
 			nB.currentcar = 0;
 		}
 		nB.cars[nB.currentcar].SetActive (true);
+		lW.check = true;
 	}
 
 	public void prev()
@@ -36,5 +38,6 @@ public class next : MonoBehaviour {
 			nB.currentcar = nB.currentcar - 1;
 		}
 		nB.cars[nB.currentcar].SetActive (true);
+		lW.check = true;
 	}
 }

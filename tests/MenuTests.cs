@@ -187,6 +187,8 @@ public class MenuTests
 		Assert.False(g.Shown("PurchaseButton"));
 		g.Run("enable Fade GameObject on");
 		g.Run("wait 3.1");
+		Assert.False(g.Shown("SelectButton"));
+		Assert.True(g.Shown("PurchaseButton"));
 		g.Run("press Wallet purchasef");
 		g.Run("wait 0.04");
 		Assert.Equal(6800, PlayerPrefs.GetInt("Moneys"));
@@ -194,6 +196,14 @@ public class MenuTests
 		Assert.Equal(1, PlayerPrefs.GetInt("Adn"));
 		Assert.Equal(2, PlayerPrefs.GetInt("cart"));
 		Assert.True(g.Shown("SelectButton"));
+		Assert.False(g.Shown("PurchaseButton"));
+		g.Run("press CarSwitch nexts");
+		g.Run("wait 0.04");
+		Assert.True(g.Shown("PurchaseButton"));
+		g.Run("press CarSwitch prev");
+		g.Run("wait 0.04");
+		Assert.True(g.Shown("SelectButton"));
+		Assert.False(g.Shown("PurchaseButton"));
 	}
 
 	[Fact]
@@ -239,6 +249,13 @@ public class MenuTests
 		Assert.False(garage.cars[0].activeSelf);
 		Assert.True(g.Shown("Fade"));
 		g.Run("wait 2.1");
+		Assert.False(g.Shown("Fade"));
+		for (int i = 0; i < 2; i++)
+		{
+			g.Run("enable Fade GameObject on");
+			g.Run("wait 5.2");
+		}
+		Assert.Equal(0, garage.currentcar);
 		Assert.False(g.Shown("Fade"));
 	}
 

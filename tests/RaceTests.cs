@@ -99,14 +99,14 @@ public class RaceTests
 	[Fact]
 	public void AIFinishesAfterTotalLapCrossings()
 	{
-		Game g = Play.Race("trigger enter AI3 LapLine");
+		Game g = Play.Race("trigger enter AI3 LapLine", "trigger exit AI3 LapLine", "wait 3");
 		ranksinlap table = g.Get<ranksinlap>("Race");
 		Assert.True(g.Get<AIC>("AI3").enabled);
 		Assert.Null(table.rank[0]);
 		g.Run("trigger enter AI3 LapLine");
 		Assert.False(g.Get<AIC>("AI3").enabled);
 		Assert.Equal("AI3", table.rank[0]);
-		Assert.Equal("00:06", table.time[0]);
+		Assert.Equal("00:03", table.time[0]);
 		Assert.Equal(1, table.incre);
 	}
 
