@@ -352,13 +352,13 @@ public class AIC : MonoBehaviour
         sensorStartPos += transform.forward * frontSensorStartPoint;
 
         // Only when the side rays cancel out or saw nothing does the centre ray pick a side, using
-        // the world-space x of the surface normal.
+        // the x of the surface normal relative to the car.
         if (sensitivity == 0 && Physics.Raycast(sensorStartPos, transform.forward, out hit, sensorLength))
         {
             if (hit.transform.tag != "Terrain")
             {
 
-                if (hit.normal.x < 0)
+                if (Vector3.Dot(hit.normal, transform.right) < 0)
                 {
                     sensitivity = -1;
                 }
@@ -465,7 +465,7 @@ public class AIC : MonoBehaviour
         // 360 / 60 is integer division equal to 6 exactly, so rpm * 6 gives degrees per second.
         // For example, 100 rpm turns the wheel 600 degrees per second.
         _rotationValueFL += FrontLeftWheelCollider.rpm * (360 / 60) * Time.deltaTime;
-        FrontLeftWheelTransform.transform.rotation = FrontLeftWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueFL, FrontLeftWheelCollider.steerAngle + (driftAngle / steeringAssistanceDivider), FrontLeftWheelCollider.transform.rotation.z);
+        FrontLeftWheelTransform.transform.rotation = FrontLeftWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueFL, FrontLeftWheelCollider.steerAngle + (driftAngle / steeringAssistanceDivider), 0);
 
         //FRONT RIGHT WHEEL
 
@@ -498,7 +498,7 @@ public class AIC : MonoBehaviour
 
         }
         _rotationValueFR += FrontRightWheelCollider.rpm * (360 / 60) * Time.deltaTime;
-        FrontRightWheelTransform.transform.rotation = FrontRightWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueFR, FrontRightWheelCollider.steerAngle + (driftAngle / steeringAssistanceDivider), FrontRightWheelCollider.transform.rotation.z);
+        FrontRightWheelTransform.transform.rotation = FrontRightWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueFR, FrontRightWheelCollider.steerAngle + (driftAngle / steeringAssistanceDivider), 0);
 
         //REAR LEFT WHEEL
 
@@ -531,7 +531,7 @@ public class AIC : MonoBehaviour
 
         }
 
-        RearLeftWheelTransform.transform.rotation = RearLeftWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueRL, 0, RearLeftWheelCollider.transform.rotation.z);
+        RearLeftWheelTransform.transform.rotation = RearLeftWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueRL, 0, 0);
         _rotationValueRL += RearLeftWheelCollider.rpm * (360 / 60) * Time.deltaTime;
 
 
@@ -567,7 +567,7 @@ public class AIC : MonoBehaviour
 
         }
 
-        RearRightWheelTransform.transform.rotation = RearRightWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueRR, 0, RearRightWheelCollider.transform.rotation.z);
+        RearRightWheelTransform.transform.rotation = RearRightWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueRR, 0, 0);
         _rotationValueRR += RearRightWheelCollider.rpm * (360 / 60) * Time.deltaTime;
 
 

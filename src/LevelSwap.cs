@@ -48,13 +48,14 @@ public class LevelSwap : MonoBehaviour {
 
 		// GetString returns an empty string for a missing key. Both that and "00:00" mean no
 		// recorded time and show "N/A".
-		if (PlayerPrefs.GetString ("Level1Best") == string.Empty) {
+		if (PlayerPrefs.GetString ("Level" + (currentcar + 1) + "Best") == string.Empty) {
 			demo.text = "N/A";
-		} else if (PlayerPrefs.GetString ("Level1Best") == "00:00") {
+		} else if (PlayerPrefs.GetString ("Level" + (currentcar + 1) + "Best") == "00:00") {
 			demo.text = "N/A";
 		} else {
-			demo.text = PlayerPrefs.GetString ("Level1Best").ToString ();
+			demo.text = PlayerPrefs.GetString ("Level" + (currentcar + 1) + "Best").ToString ();
 		}
+		title.text = "Track " + (currentcar + 1);
 	}
 		
 
@@ -93,7 +94,7 @@ public class LevelSwap : MonoBehaviour {
 			if(t.phase == TouchPhase.Ended)
 			{
 				//save ended touch 2d point
-				secondPressPos = new Vector2(Input.mousePosition.x,Input.mousePosition.y);
+				secondPressPos = new Vector2(t.position.x,t.position.y);
 
 				//create vector from the two points
 				currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);

@@ -40,7 +40,7 @@ public class LevelSwapMob : MonoBehaviour
 			if(t.phase == TouchPhase.Ended)
 			{
 				//save ended touch 2d point
-				secondPressPos = new Vector2(Input.mousePosition.x,Input.mousePosition.y);
+				secondPressPos = new Vector2(t.position.x,t.position.y);
 
 				//create vector from the two points
 				currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);

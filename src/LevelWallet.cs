@@ -29,9 +29,10 @@ public class LevelWallet : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		Money = PlayerPrefs.GetInt("Moneys", Money);
 		add = PlayerPrefs.GetInt("Adn");
-		// Purchased car numbers, restored as 14 entries, default 0; "Adn" holds the next free slot
-		// to write into.
+		// Purchased car numbers, restored as saved or as 14 entries of 0; "Adn" holds the next free
+		// slot to write into.
 		activates = PlayerPrefsX.GetIntArray("Purchasedsss",0,14);
 		Insufficient.enabled = false;
 		button.SetActive(false);
@@ -80,8 +81,8 @@ public class LevelWallet : MonoBehaviour
 		cartNo = cartNo + 1;
 		PlayerPrefs.SetInt ("cart", cartNo);
 		check = true;
-		// Writes at slot "add", so a fifteenth purchase would index past the 14-entry array and
-		// throw.
+		// Writes at slot "add", and the array grows by one slot once its 14 entries are full.
+		if (add >= activates.Length) System.Array.Resize (ref activates, add + 1);
 		activates[add]= nB.currentcar;
 		add = add+1;
 		PlayerPrefs.SetInt("Adn",add);

@@ -44,6 +44,7 @@ public class NewMenuScript : MonoBehaviour {
 	public bool back = true;
 	
 	public int garageMenu;
+	float rotateStart;
 	
 	public Text priceTag;
 	public Text title;
@@ -82,13 +83,12 @@ public class NewMenuScript : MonoBehaviour {
 		Screen.sleepTimeout = -1;
 		if(camRotateEn)
 		{
-		// Time.time counts from game start, not from the button press, so after about 2.5 seconds
-		// (1 / 0.4) the rotation is already at its end.
-		Camera.main.transform.rotation = Quaternion.Lerp(Quaternion.Euler(0,4.885361f,0),Quaternion.Euler(0,278.212f,0),Time.time * 0.4f); 
+		// The blend counts from the button press and reaches its end after 2.5 seconds (1 / 0.4).
+		Camera.main.transform.rotation = Quaternion.Lerp(Quaternion.Euler(0,4.885361f,0),Quaternion.Euler(0,278.212f,0),(Time.time - rotateStart) * 0.4f); 
 		}
 		if(revRotateEn)
 		{
-		Camera.main.transform.rotation = Quaternion.Lerp(Quaternion.Euler(0,278.212f,0),Quaternion.Euler(0,4.885361f,0),Time.time * 0.3f); 
+		Camera.main.transform.rotation = Quaternion.Lerp(Quaternion.Euler(0,278.212f,0),Quaternion.Euler(0,4.885361f,0),(Time.time - rotateStart) * 0.3f); 
 		}
 
 	}
@@ -188,6 +188,7 @@ public class NewMenuScript : MonoBehaviour {
 				priceTag.enabled = false;
 				Camera.main.transform.position = new Vector3(-1.36f, 1.0f, -9.5f);
 				revRotateEn = true;
+				rotateStart = Time.time;
 			}
 		
 			else {
@@ -214,6 +215,7 @@ public class NewMenuScript : MonoBehaviour {
 		Camera.main.transform.position = new Vector3(5.06f, 1.0f, -0.21f);
 		camRotateEn = true;
 		revRotateEn = false;
+		rotateStart = Time.time;
 		mainMenu.GetComponent<Animator>().SetBool("FromSetting",false);
 		mainMenu.GetComponent<Animator>().SetBool("BackEnable",false);
 		mainMenu.GetComponent<Animator>().SetBool("trackenable",true);

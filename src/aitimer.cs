@@ -113,7 +113,7 @@ public class aitimer : MonoBehaviour {
 		Current = string.Format("{0:00}:{1:00}",displayMinutes,displaySeconds);
 		Last = string.Format("{0:00}:{1:00}",LastMinutes,LastSeconds);
 
-		if (Lastlap < roundedTimer) {
+		if (Lastlap < BestMinutes * 60 + BestSeconds || BestMinutes * 60 + BestSeconds == 0) {
 
 			BestMinutes = LastMinutes;
 			BestSeconds = LastSeconds;

@@ -7,6 +7,7 @@ using UnityEngine;
 public class carSelect : MonoBehaviour {
 
 	public NewMenuScript mC;
+	int clickFrame;
 	// Use this for initialization
 	void Start () {
 		
@@ -19,10 +20,10 @@ public class carSelect : MonoBehaviour {
 
 
 	void OnGUI() {
-		// This runs in OnGUI, which is called several times per frame, so one release can trigger
-		// the selection more than once.
-		if (Input.GetMouseButtonUp(0)) {
-			
+		// OnGUI is called several times per frame, so one release is handled once, in its frame.
+		if (Input.GetMouseButtonUp(0) && Time.frameCount != clickFrame) {
+			clickFrame = Time.frameCount;
+
 			Ray ray = new Ray();
 			ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			RaycastHit hit;

@@ -204,6 +204,21 @@ public class MenuTests
 		g.Run("wait 0.04");
 		Assert.True(g.Shown("SelectButton"));
 		Assert.False(g.Shown("PurchaseButton"));
+		g.Run("load menu");
+		g.Run("wait 0.04");
+		Assert.Equal("6800", g.Get<Text>("MoneyText").text);
+		// A save that already holds 14 purchases, none of them car1.
+		g.Run("pref Adn 14");
+		g.Run("pref Purchasedsss 3,4,5,6,7,8,9,10,11,12,13,14,15,16");
+		g.Run("load menu");
+		g.Run("wait 0.04");
+		g.Run("press Menu Garage");
+		g.Run("wait 0.04");
+		g.Run("press Wallet purchasef");
+		g.Run("wait 0.04");
+		Assert.Equal(6600, PlayerPrefs.GetInt("Moneys"));
+		Assert.Equal(15, PlayerPrefs.GetInt("Adn"));
+		Assert.True(g.Shown("SelectButton"));
 	}
 
 	[Fact]
@@ -262,7 +277,7 @@ public class MenuTests
 	[Fact]
 	public void ClickOnAGarageCarSavesItAndStepsBack()
 	{
-		Game g = Play.Run("load menu", "wait 3", "press Menu Garage", "press Menu backbutton", "press Menu Garage", "wait 0.1", "click 0 0");
+		Game g = Play.Run("load menu", "wait 3", "press Menu Garage", "press Menu backbutton", "press Menu Garage", "wait 2.5", "click 0 0");
 		Assert.Equal(0, PlayerPrefs.GetInt("car"));
 		Assert.False(g.Shown("MainMenu"));
 		g.Run("click 640 360");

@@ -79,10 +79,14 @@ public class RaceTests
 		Assert.Equal(10f, ai.FrontLeftWheelCollider.brakeTorque);
 	}
 
-	[Fact]
-	public void AIDriverSteersAwayFromAnObstacle()
+	// The second obstacle blocks all three front rays, and the face it shows the car turns to the
+	// car's right.
+	[Theory]
+	[InlineData("30 0.5 -122.5 90")]
+	[InlineData("30 0.5 -124 -45")]
+	public void AIDriverSteersAwayFromAnObstacle(string obstacle)
 	{
-		Game g = Play.Race("place AI4 30 0.5 -122.5 90", "wait 0.02");
+		Game g = Play.Race("place AI4 " + obstacle, "wait 0.02");
 		Assert.Equal(10f, g.Get<AIC>("AI3").FrontLeftWheelCollider.steerAngle);
 	}
 

@@ -22,7 +22,6 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static double clock;
-		static int frameCount;
 
 		public static string SceneToLoad { get; set; }
 		public static bool QuitRequested { get; set; }
@@ -61,7 +60,7 @@ namespace UnityEngine
 
 		public static void Frame(float dt)
 		{
-			frameCount++;
+			Time.frameCount++;
 			Time.deltaTime = dt * Time.timeScale;
 			clock += Time.deltaTime;
 			Time.time = (float)clock;
@@ -78,7 +77,7 @@ namespace UnityEngine
 			foreach (Routine routine in routines.ToArray())
 			{
 				if (!routine.owner.gameObject.activeInHierarchy) routines.Remove(routine);
-				else if (frameCount > routine.frame && clock >= routine.resumeAt - 1e-6 && !Step(routine)) routines.Remove(routine);
+				else if (Time.frameCount > routine.frame && clock >= routine.resumeAt - 1e-6 && !Step(routine)) routines.Remove(routine);
 			}
 			Each("LateUpdate");
 			Each("OnGUI");
@@ -105,7 +104,7 @@ namespace UnityEngine
 		{
 			if (!routine.body.MoveNext()) return false;
 			WaitForSeconds wait = routine.body.Current as WaitForSeconds;
-			routine.frame = frameCount;
+			routine.frame = Time.frameCount;
 			routine.resumeAt = clock + (wait == null ? 0 : wait.seconds);
 			return true;
 		}

@@ -11,6 +11,7 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1;
+		public static int frameCount { get; internal set; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -40,8 +41,13 @@ namespace UnityEngine
 
 		public static int GetInt(string key)
 		{
+			return GetInt(key, 0);
+		}
+
+		public static int GetInt(string key, int defaultValue)
+		{
 			object value;
-			return values.TryGetValue(key, out value) && value is int ? (int)value : 0;
+			return values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
 		}
 
 		public static string GetString(string key)
