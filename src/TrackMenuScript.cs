@@ -82,7 +82,7 @@ public class TrackMenuScript : MonoBehaviour {
 		switch (lS.currentcar) {
 		
 		case 0:
-			AsyncOperation loadLevel1 = Application.LoadLevelAsync ("Level1");
+			Application.LoadLevelAsync ("Level1");
                     PlayerPrefs.SetInt ("TotalLap", total);
                     PlayerPrefs.SetInt("Money",lW.Money);
 				    // Stored one-based, so index 0 becomes level 1; lapmanager uses this number to
@@ -92,7 +92,7 @@ public class TrackMenuScript : MonoBehaviour {
 				    break;
 			
 		case 1:
-			AsyncOperation loadLevel2 = Application.LoadLevelAsync ("Level2");
+			Application.LoadLevelAsync ("Level2");
                 PlayerPrefs.SetInt ("TotalLap", total);
                 PlayerPrefs.SetInt("Money",lW.Money);
 					PlayerPrefs.SetInt("CurrentLevel", (lS.currentcar+1));
@@ -100,7 +100,7 @@ public class TrackMenuScript : MonoBehaviour {
 					break;
 			
 		case 2:
-			AsyncOperation loadLevel3 = Application.LoadLevelAsync ("Level3");
+			Application.LoadLevelAsync ("Level3");
                     PlayerPrefs.SetInt ("TotalLap", total);
                     PlayerPrefs.SetInt("Money",lW.Money);
 				    PlayerPrefs.SetInt("CurrentLevel", (lS.currentcar+1));
@@ -108,7 +108,7 @@ public class TrackMenuScript : MonoBehaviour {
 				    break;
 			
 		case 3:
-			AsyncOperation loadLevel4 = Application.LoadLevelAsync ("Level4");
+			Application.LoadLevelAsync ("Level4");
                 PlayerPrefs.SetInt ("TotalLap", total);
                 PlayerPrefs.SetInt("Money",lW.Money);
 					PlayerPrefs.SetInt("CurrentLevel", (lS.currentcar+1));
@@ -116,7 +116,7 @@ public class TrackMenuScript : MonoBehaviour {
 					break;
 			
 		case 4:
-			AsyncOperation loadLevel5 = Application.LoadLevelAsync ("Level5");
+			Application.LoadLevelAsync ("Level5");
                     PlayerPrefs.SetInt ("TotalLap", total);
                     PlayerPrefs.SetInt("Money",lW.Money);
 				    PlayerPrefs.SetInt("CurrentLevel", (lS.currentcar+1));
@@ -124,7 +124,7 @@ public class TrackMenuScript : MonoBehaviour {
 				    break;
 			
 		case 5:
-			AsyncOperation loadLevel6 = Application.LoadLevelAsync ("Level6");
+			Application.LoadLevelAsync ("Level6");
                     PlayerPrefs.SetInt ("TotalLap", total);
                     PlayerPrefs.SetInt("Money",lW.Money);
 				    PlayerPrefs.SetInt("CurrentLevel", (lS.currentcar+1));
@@ -132,7 +132,7 @@ public class TrackMenuScript : MonoBehaviour {
 					break;
 			
 		case 6:
-			AsyncOperation loadLevel7 = Application.LoadLevelAsync ("Level7");
+			Application.LoadLevelAsync ("Level7");
                     PlayerPrefs.SetInt ("TotalLap", total);
                     PlayerPrefs.SetInt("Money",lW.Money);
 				    PlayerPrefs.SetInt("CurrentLevel", (lS.currentcar+1));
@@ -140,7 +140,7 @@ public class TrackMenuScript : MonoBehaviour {
 					break;
 			
 		case 7:
-			AsyncOperation loadLevel8 = Application.LoadLevelAsync ("Level8");
+			Application.LoadLevelAsync ("Level8");
                     PlayerPrefs.SetInt ("TotalLap", total);
                     PlayerPrefs.SetInt("Money",lW.Money);
 				    PlayerPrefs.SetInt("CurrentLevel", (lS.currentcar+1));
@@ -148,7 +148,7 @@ public class TrackMenuScript : MonoBehaviour {
 					break;
 			
 		case 8:
-			AsyncOperation loadLevel9 = Application.LoadLevelAsync ("Level9");
+			Application.LoadLevelAsync ("Level9");
                     PlayerPrefs.SetInt ("TotalLap", total);
                     PlayerPrefs.SetInt("Money",lW.Money);
 				    PlayerPrefs.SetInt("CurrentLevel", (lS.currentcar+1));

@@ -117,9 +117,6 @@ public class aitimer : MonoBehaviour {
 
 			BestMinutes = LastMinutes;
 			BestSeconds = LastSeconds;
-		} else if(Lastlap > roundedTimer){
-			BestMinutes = BestMinutes;
-			BestSeconds = BestSeconds;
 		}
 		Best = string.Format("{0:00}:{1:00}",BestMinutes,BestSeconds);
 	}

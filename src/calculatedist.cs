@@ -45,8 +45,6 @@ public class calculatedist : MonoBehaviour {
 
 	void decre1(){
 		path = pathgameobject.GetComponentsInChildren<Transform>();
-		Vector3 position = path[currentpath].position;
-		position.y = transform.position.y;
 		Vector3 localTarget = transform.InverseTransformPoint (new Vector3 (path [currentpath].position.x, transform.position.y, path [currentpath].position.z));
 		// A waypoint counts as reached once it is within distFromPath on the horizontal plane,
 		// since the target's height is replaced with the car's.

@@ -24,8 +24,7 @@ public class carSelect : MonoBehaviour {
 		if (Input.GetMouseButtonUp(0) && Time.frameCount != clickFrame) {
 			clickFrame = Time.frameCount;
 
-			Ray ray = new Ray();
-			ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			RaycastHit hit;
 			if (Physics.Raycast (ray, out hit, 100)) {
 				print(hit.collider.name);

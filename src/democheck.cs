@@ -48,13 +48,10 @@ public class democheck : MonoBehaviour {
 	
 	void OnGUI () {
 		
-		string name = string.Format("{0}", dist.ToString("0")+"m");
 	}
 
 	void decre1(){
 		path = checkpointpaths[currentCheck].GetComponentsInChildren<Transform>();
-		Vector3 position = path[currentpath].position;
-		position.y = transform.position.y;
 		Vector3 localTarget = transform.InverseTransformPoint (new Vector3 (path [currentpath].position.x, transform.position.y, path [currentpath].position.z));
 		// At the last point currentpath stays at the final index, so nothing more is subtracted
 		// until lapmanager sets it back to 0 on a lap trigger.

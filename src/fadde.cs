@@ -63,7 +63,6 @@ public class fadde : MonoBehaviour {
 			} else {
 				nT.prev ();
 			}
-			timer = 0;
 			count = false;
 			// The fade-out gets 2 seconds, after which nT.fades is turned off.
 			timer = 2;

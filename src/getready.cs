@@ -79,16 +79,10 @@ public class getready : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only the count Text is used to show the countdown; the GUIStyle is built but not used for
-	/// drawing.
+	/// Only the count Text is used to show the countdown.
 	/// </summary>
 	void OnGUI() {
 		if (showCountdown) {
-			GUIStyle guiStyle = new GUIStyle();
-			guiStyle.fontSize = 50;
-			guiStyle.fontStyle = FontStyle.BoldAndItalic;
-			guiStyle.font = font;
-			guiStyle.normal.textColor = Color.green;
 			GUI.skin.font = font;
 			count.text = countdown;
 		}

@@ -133,7 +133,6 @@ public class lapmanager : MonoBehaviour {
 		guiStyle.fontSize = (int)(Screen.width * 0.02f);
 		guiStyle.fontStyle = FontStyle.Bold;
 		
-		string name = string.Format("{0}", lap);
 		GUI.skin.font = font;
 		GUI.contentColor = Color.white;
 		LapTimer.text = lap + " / " + totalLap;

@@ -15,8 +15,6 @@ public class wrongway : MonoBehaviour {
     void patrol()
     {
         waypoint = path.GetComponentsInChildren<Transform>();
-        Vector3 nextWaypoint = waypoint[currentWaypoint].position;
-        nextWaypoint.y = transform.position.y;
         // The waypoint is moved to the car's height, so only horizontal distance counts towards
         // the distFromPath check.
         Vector3 relativeWaypoint = transform.InverseTransformPoint(new Vector3(waypoint[currentWaypoint].position.x, transform.position.y, waypoint[currentWaypoint].position.z));

@@ -143,17 +143,10 @@ namespace UnityEngine
 
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
-	public class GUIStyleState
-	{
-		public Color textColor;
-	}
-
 	public class GUIStyle
 	{
 		public int fontSize;
 		public FontStyle fontStyle;
-		public Font font;
-		public GUIStyleState normal = new GUIStyleState();
 	}
 
 	public class GUISkin
