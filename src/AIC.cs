@@ -440,7 +440,7 @@ public class AIC : MonoBehaviour
             if (hitModel.transform.gameObject.layer != LayerMask.NameToLayer("Vehicle"))
             {
 
-                FrontLeftWheelTransform.transform.position = hitModel.point + (FrontLeftWheelCollider.transform.up * FrontLeftWheelCollider.radius) * transform.localScale.y;
+                FrontLeftWheelTransform.position = hitModel.point + (FrontLeftWheelCollider.transform.up * FrontLeftWheelCollider.radius) * transform.localScale.y;
 
                 float extension = (-FrontLeftWheelCollider.transform.InverseTransformPoint(hit.point).y - FrontLeftWheelCollider.radius) / FrontLeftWheelCollider.suspensionDistance;
 
@@ -458,14 +458,14 @@ public class AIC : MonoBehaviour
         {
 
             // With no ground below, the wheel hangs at full suspension travel.
-            FrontLeftWheelTransform.transform.position = colliderCenterPoint - (FrontLeftWheelCollider.transform.up * FrontLeftWheelCollider.suspensionDistance) * transform.localScale.y;
+            FrontLeftWheelTransform.position = colliderCenterPoint - (FrontLeftWheelCollider.transform.up * FrontLeftWheelCollider.suspensionDistance) * transform.localScale.y;
 
         }
 
         // 360 / 60 is integer division equal to 6 exactly, so rpm * 6 gives degrees per second.
         // For example, 100 rpm turns the wheel 600 degrees per second.
         _rotationValueFL += FrontLeftWheelCollider.rpm * (360 / 60) * Time.deltaTime;
-        FrontLeftWheelTransform.transform.rotation = FrontLeftWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueFL, FrontLeftWheelCollider.steerAngle + (driftAngle / steeringAssistanceDivider), 0);
+        FrontLeftWheelTransform.rotation = FrontLeftWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueFL, FrontLeftWheelCollider.steerAngle + (driftAngle / steeringAssistanceDivider), 0);
 
         //FRONT RIGHT WHEEL
 
@@ -480,7 +480,7 @@ public class AIC : MonoBehaviour
             if (hitModel.transform.gameObject.layer != LayerMask.NameToLayer("Vehicle"))
             {
 
-                FrontRightWheelTransform.transform.position = hitModel.point + (FrontRightWheelCollider.transform.up * FrontRightWheelCollider.radius) * transform.localScale.y;
+                FrontRightWheelTransform.position = hitModel.point + (FrontRightWheelCollider.transform.up * FrontRightWheelCollider.radius) * transform.localScale.y;
 
                 float extension = (-FrontRightWheelCollider.transform.InverseTransformPoint(hit.point).y - FrontRightWheelCollider.radius) / FrontRightWheelCollider.suspensionDistance;
 
@@ -494,11 +494,11 @@ public class AIC : MonoBehaviour
         }
         else
         {
-            FrontRightWheelTransform.transform.position = colliderCenterPoint - (FrontRightWheelCollider.transform.up * FrontRightWheelCollider.suspensionDistance) * transform.localScale.y;
+            FrontRightWheelTransform.position = colliderCenterPoint - (FrontRightWheelCollider.transform.up * FrontRightWheelCollider.suspensionDistance) * transform.localScale.y;
 
         }
         _rotationValueFR += FrontRightWheelCollider.rpm * (360 / 60) * Time.deltaTime;
-        FrontRightWheelTransform.transform.rotation = FrontRightWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueFR, FrontRightWheelCollider.steerAngle + (driftAngle / steeringAssistanceDivider), 0);
+        FrontRightWheelTransform.rotation = FrontRightWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueFR, FrontRightWheelCollider.steerAngle + (driftAngle / steeringAssistanceDivider), 0);
 
         //REAR LEFT WHEEL
 
@@ -513,7 +513,7 @@ public class AIC : MonoBehaviour
             if (hitModel.transform.gameObject.layer != LayerMask.NameToLayer("Vehicle"))
             {
 
-                RearLeftWheelTransform.transform.position = hitModel.point + (RearLeftWheelCollider.transform.up * RearLeftWheelCollider.radius) * transform.localScale.y;
+                RearLeftWheelTransform.position = hitModel.point + (RearLeftWheelCollider.transform.up * RearLeftWheelCollider.radius) * transform.localScale.y;
 
                 float extension = (-RearLeftWheelCollider.transform.InverseTransformPoint(hit.point).y - RearLeftWheelCollider.radius) / RearLeftWheelCollider.suspensionDistance;
 
@@ -527,11 +527,11 @@ public class AIC : MonoBehaviour
         }
         else
         {
-            RearLeftWheelTransform.transform.position = colliderCenterPoint - (RearLeftWheelCollider.transform.up * RearLeftWheelCollider.suspensionDistance) * transform.localScale.y;
+            RearLeftWheelTransform.position = colliderCenterPoint - (RearLeftWheelCollider.transform.up * RearLeftWheelCollider.suspensionDistance) * transform.localScale.y;
 
         }
 
-        RearLeftWheelTransform.transform.rotation = RearLeftWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueRL, 0, 0);
+        RearLeftWheelTransform.rotation = RearLeftWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueRL, 0, 0);
         _rotationValueRL += RearLeftWheelCollider.rpm * (360 / 60) * Time.deltaTime;
 
 
@@ -549,7 +549,7 @@ public class AIC : MonoBehaviour
             if (hitModel.transform.gameObject.layer != LayerMask.NameToLayer("Vehicle"))
             {
 
-                RearRightWheelTransform.transform.position = hitModel.point + (RearRightWheelCollider.transform.up * RearRightWheelCollider.radius) * transform.localScale.y;
+                RearRightWheelTransform.position = hitModel.point + (RearRightWheelCollider.transform.up * RearRightWheelCollider.radius) * transform.localScale.y;
 
                 float extension = (-RearRightWheelCollider.transform.InverseTransformPoint(hit.point).y - RearRightWheelCollider.radius) / RearRightWheelCollider.suspensionDistance;
 
@@ -563,11 +563,11 @@ public class AIC : MonoBehaviour
         }
         else
         {
-            RearRightWheelTransform.transform.position = colliderCenterPoint - (RearRightWheelCollider.transform.up * RearRightWheelCollider.suspensionDistance) * transform.localScale.y;
+            RearRightWheelTransform.position = colliderCenterPoint - (RearRightWheelCollider.transform.up * RearRightWheelCollider.suspensionDistance) * transform.localScale.y;
 
         }
 
-        RearRightWheelTransform.transform.rotation = RearRightWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueRR, 0, 0);
+        RearRightWheelTransform.rotation = RearRightWheelCollider.transform.rotation * Quaternion.Euler(_rotationValueRR, 0, 0);
         _rotationValueRR += RearRightWheelCollider.rpm * (360 / 60) * Time.deltaTime;
 
 

@@ -53,7 +53,7 @@ public class LevelSwap : MonoBehaviour {
 		} else if (PlayerPrefs.GetString ("Level" + (currentcar + 1) + "Best") == "00:00") {
 			demo.text = "N/A";
 		} else {
-			demo.text = PlayerPrefs.GetString ("Level" + (currentcar + 1) + "Best").ToString ();
+			demo.text = PlayerPrefs.GetString ("Level" + (currentcar + 1) + "Best");
 		}
 		title.text = "Track " + (currentcar + 1);
 	}
@@ -103,7 +103,7 @@ public class LevelSwap : MonoBehaviour {
 				currentSwipe.Normalize();
 
 				//swipe left
-				if((currentSwipe.x < -0f) && (currentSwipe.y > -0.5f) && (currentSwipe.y < 0.5f))
+				if((currentSwipe.x < 0f) && (currentSwipe.y > -0.5f) && (currentSwipe.y < 0.5f))
 				{
 					// A left swipe moves to the next index, and from the last one it wraps to
 					// index 0. The current car is hidden before currentcar changes so the right
@@ -112,7 +112,7 @@ public class LevelSwap : MonoBehaviour {
 					{
 						cars[currentcar].SetActive (false);
 						currentcar = currentcar + 1;
-						cars[currentcar].gameObject.SetActive (true);
+						cars[currentcar].SetActive (true);
 
 						// Cases are 1-based track numbers matching the "LevelNBest" keys. Only
 						// tracks 1 to 9 have a case. For any other number demo.text keeps its
@@ -125,7 +125,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level1Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level1Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level1Best");
 							}
 							break;
 						case 2:
@@ -134,7 +134,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level2Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level2Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level2Best");
 							}
 							break;
 						case 3:
@@ -143,7 +143,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level3Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level3Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level3Best");
 							}
 							break;
 						case 4:
@@ -152,7 +152,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level4Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level4Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level4Best");
 							}
 							break;
 						case 5:
@@ -161,7 +161,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level5Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level5Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level5Best");
 							}
 							break;
 						case 6:
@@ -170,7 +170,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level6Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level6Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level6Best");
 							}
 							break;
 						case 7:
@@ -179,7 +179,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level7Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level7Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level7Best");
 							}
 							break;
 						case 8:
@@ -188,7 +188,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level8Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level8Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level8Best");
 							}
 							break;
 						case 9:
@@ -197,7 +197,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level9Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level9Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level9Best");
 							}
 							break;
 					}
@@ -209,7 +209,7 @@ public class LevelSwap : MonoBehaviour {
 						// Wrap from the last car back to the first.
 						cars[currentcar].SetActive (false);
 						currentcar = 0;
-						cars [currentcar].gameObject.SetActive (true);
+						cars [currentcar].SetActive (true);
 
 						// currentcar was just set to 0, so this always takes case 1.
 						switch (currentcar + 1) 
@@ -220,7 +220,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level1Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level1Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level1Best");
 							}
 							break;
 						case 2:
@@ -229,7 +229,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level2Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level2Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level2Best");
 							}
 							break;
 						case 3:
@@ -238,7 +238,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level3Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level3Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level3Best");
 							}
 							break;
 						case 4:
@@ -247,7 +247,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level4Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level4Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level4Best");
 							}
 							break;
 						case 5:
@@ -256,7 +256,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level5Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level5Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level5Best");
 							}
 							break;
 						case 6:
@@ -265,7 +265,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level6Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level6Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level6Best");
 							}
 							break;
 						case 7:
@@ -274,7 +274,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level7Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level7Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level7Best");
 							}
 							break;
 						case 8:
@@ -283,7 +283,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level8Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level8Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level8Best");
 							}
 							break;
 						case 9:
@@ -292,7 +292,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level9Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level9Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level9Best");
 							}
 							break;
 					}
@@ -309,7 +309,7 @@ public class LevelSwap : MonoBehaviour {
 					{
 						cars[currentcar].SetActive (false);
 						currentcar = cars.Length - 1;
-						cars [currentcar].gameObject.SetActive (true);
+						cars [currentcar].SetActive (true);
 
 						// Same best-time lookup, keyed by the new 1-based track number.
 						switch (currentcar + 1) 
@@ -320,7 +320,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level1Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level1Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level1Best");
 							}
 							break;
 						case 2:
@@ -329,7 +329,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level2Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level2Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level2Best");
 							}
 							break;
 						case 3:
@@ -338,7 +338,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level3Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level3Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level3Best");
 							}
 							break;
 						case 4:
@@ -347,7 +347,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level4Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level4Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level4Best");
 							}
 							break;
 						case 5:
@@ -356,7 +356,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level5Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level5Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level5Best");
 							}
 							break;
 						case 6:
@@ -365,7 +365,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level6Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level6Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level6Best");
 							}
 							break;
 						case 7:
@@ -374,7 +374,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level7Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level7Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level7Best");
 							}
 							break;
 						case 8:
@@ -383,7 +383,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level8Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level8Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level8Best");
 							}
 							break;
 						case 9:
@@ -392,7 +392,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level9Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level9Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level9Best");
 							}
 							break;
 					}
@@ -403,7 +403,7 @@ public class LevelSwap : MonoBehaviour {
 						// currentcar is at least 1 here, so stepping back stays in range.
 						cars[currentcar].SetActive (false);
 						currentcar = currentcar - 1;
-						cars[currentcar].gameObject.SetActive (true);
+						cars[currentcar].SetActive (true);
 
 						switch (currentcar + 1) 
 						{
@@ -413,7 +413,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level1Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level1Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level1Best");
 							}
 							break;
 						case 2:
@@ -422,7 +422,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level2Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level2Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level2Best");
 							}
 							break;
 						case 3:
@@ -431,7 +431,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level3Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level3Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level3Best");
 							}
 							break;
 						case 4:
@@ -440,7 +440,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level4Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level4Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level4Best");
 							}
 							break;
 						case 5:
@@ -449,7 +449,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level5Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level5Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level5Best");
 							}
 							break;
 						case 6:
@@ -458,7 +458,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level6Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level6Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level6Best");
 							}
 							break;
 						case 7:
@@ -467,7 +467,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level7Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level7Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level7Best");
 							}
 							break;
 						case 8:
@@ -476,7 +476,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level8Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level8Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level8Best");
 							}
 							break;
 						case 9:
@@ -485,7 +485,7 @@ public class LevelSwap : MonoBehaviour {
 							} else if (PlayerPrefs.GetString ("Level9Best") == "00:00") {
 								demo.text = "N/A";
 							} else {
-								demo.text = PlayerPrefs.GetString ("Level9Best").ToString ();
+								demo.text = PlayerPrefs.GetString ("Level9Best");
 							}
 							break;
 					}

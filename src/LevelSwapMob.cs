@@ -49,13 +49,13 @@ public class LevelSwapMob : MonoBehaviour
 				currentSwipe.Normalize();
 
 				//swipe left
-				if((currentSwipe.x < -0f) && (currentSwipe.y > -0.5f) && (currentSwipe.y < 0.5f))
+				if((currentSwipe.x < 0f) && (currentSwipe.y > -0.5f) && (currentSwipe.y < 0.5f))
 				{
 					if (lS.currentcar < lS.cars.Length - 1)
 					{
 						lS.cars[lS.currentcar].SetActive (false);
 						lS.currentcar = lS.currentcar + 1;
-						lS.cars[lS.currentcar].gameObject.SetActive (true);
+						lS.cars[lS.currentcar].SetActive (true);
 						title.text = "Track " + (lS.currentcar + 1);
 
 					} 
@@ -63,7 +63,7 @@ public class LevelSwapMob : MonoBehaviour
 					{
 						lS.cars[lS.currentcar].SetActive (false);
 						lS.currentcar = 0;
-						lS.cars [lS.currentcar].gameObject.SetActive (true);
+						lS.cars [lS.currentcar].SetActive (true);
 						title.text = "Track " + (lS.currentcar + 1);
 					}
 				}
@@ -76,14 +76,14 @@ public class LevelSwapMob : MonoBehaviour
 					{
 						lS.cars[lS.currentcar].SetActive (false);
 						lS.currentcar = lS.cars.Length - 1;
-						lS.cars [lS.currentcar].gameObject.SetActive (true);
+						lS.cars [lS.currentcar].SetActive (true);
 						title.text = "Track " + (lS.currentcar + 1);
 					} 
 					else 
 					{
 						lS.cars[lS.currentcar].SetActive (false);
 						lS.currentcar = lS.currentcar - 1;
-						lS.cars[lS.currentcar].gameObject.SetActive (true);
+						lS.cars[lS.currentcar].SetActive (true);
 						title.text = "Track " + (lS.currentcar + 1);
 					}
 				}

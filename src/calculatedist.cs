@@ -51,7 +51,7 @@ public class calculatedist : MonoBehaviour {
 		if (localTarget.magnitude <= distFromPath) {
 
 			if (currentpath < path.Length - 1) {
-				dist = dist - Vector3.Distance (path [currentpath].position, path [currentpath+1].transform.position);
+				dist = dist - Vector3.Distance (path [currentpath].position, path [currentpath+1].position);
 				currentpath = currentpath + 1;
 			} else {
 				// After the last point the index wraps to 0, and nothing is subtracted for that

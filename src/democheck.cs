@@ -58,7 +58,7 @@ public class democheck : MonoBehaviour {
 		if (localTarget.magnitude <= distFromPath) {
 
 			if (currentpath < path.Length - 1) {
-				dist = dist - Vector3.Distance (path [currentpath + 1].position, path [currentpath].transform.position);
+				dist = dist - Vector3.Distance (path [currentpath + 1].position, path [currentpath].position);
 				x = x + 1;
 			} else {
 				currentpath = path.Length-1;

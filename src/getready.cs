@@ -36,7 +36,7 @@ public class getready : MonoBehaviour {
 	{
 		if (!enable) {
 			player = cc.playerCar;
-			player.transform.GetComponent<RCCCarControllerV2> ().enabled = false;
+			player.GetComponent<RCCCarControllerV2> ().enabled = false;
 		}
 	}
 	// Update is called once per frame

@@ -62,9 +62,9 @@ public class lapmanager : MonoBehaviour {
 			rL.rankingCollection.SetActive (true);
 			int minutes,seconds; 
 			// Rounded up to whole seconds, for example 125.2 s gives 126, shown as 02:06.
-			float Time = Mathf.CeilToInt(lT.total);
-			seconds = (int)Time % 60;
-			minutes = (int)Time /60;
+			int raceSeconds = Mathf.CeilToInt(lT.total);
+			seconds = raceSeconds % 60;
+			minutes = raceSeconds /60;
 			total = string.Format("{0:00}:{1:00}",minutes,seconds);
 			// Uses the same shared rL.incre as the AI finishers, so the player takes the next free
 			// ranking slot.
@@ -81,43 +81,28 @@ public class lapmanager : MonoBehaviour {
 			case 1: lT.best ();
 				print (lT.Best);
 				PlayerPrefs.SetString ("Level1Best", GetComponent<lapTimer> ().Best);
-
-				;
 				break;
 			case 2: lT.best ();
 				print (lT.Best);
 				PlayerPrefs.SetString ("Level2Best", GetComponent<lapTimer> ().Best);
-
-				;
 				break;
 			case 3: lT.best ();
 				PlayerPrefs.SetString ("Level3Best", GetComponent<lapTimer> ().Best);
-
-				;
 				break;
 			case 4: lT.best ();
 				PlayerPrefs.SetString ("Level4Best", GetComponent<lapTimer> ().Best);
-
-				;
 				break;
 			case 5: lT.best ();
 				PlayerPrefs.SetString ("Level5Best", GetComponent<lapTimer> ().Best);
-
-				;
 				break;
 			case 6: lT.best ();
 				PlayerPrefs.SetString ("Level6Best", GetComponent<lapTimer> ().Best);
-				;
 				break;
 			case 7: lT.best ();
 				PlayerPrefs.SetString ("Level7Best", GetComponent<lapTimer> ().Best);
-
-				;
 				break;
 			case 8: lT.best ();
 				PlayerPrefs.SetString ("Level8Best", GetComponent<lapTimer> ().Best);
-
-				;
 				break;
 			case 9: lT.best ();
 				PlayerPrefs.SetString ("Level9Best", GetComponent<lapTimer> ().Best);

@@ -28,7 +28,7 @@ public class wrongway : MonoBehaviour {
             currentWaypoint = currentWaypoint + 1;
         }
 
-        dir = (waypoint[currentWaypoint].transform.position - transform.position).normalized;
+        dir = (waypoint[currentWaypoint].position - transform.position).normalized;
         direction = Vector3.Dot(dir, transform.forward);
 
         // A positive dot product means the waypoint is less than 90 degrees from the car's forward
