@@ -32,7 +32,7 @@ public class AIC : MonoBehaviour
     /// <summary>
     /// This is the highest gear index: totalGears 6 allows gears 0 to 5.
     /// </summary>
-    private int _totalGears { get { return (totalGears - 1); } }
+    private int highestGear { get { return (totalGears - 1); } }
     [HideInInspector] public AnimationCurve[] engineTorqueCurve;
     public bool changingGear;
     public float Speed;
@@ -578,7 +578,7 @@ public class AIC : MonoBehaviour
         // With the defaults an upshift needs more than 5500 rpm, and a downshift below needs less
         // than 1500. The rpm >= 0 check keeps the car from upshifting while the wheels turn
         // backwards.
-        if (currentGear < _totalGears && changingGear == false && EngineRPM > MaxEngineRPM - 500 && RearLeftWheelCollider.rpm >= 0)
+        if (currentGear < highestGear && changingGear == false && EngineRPM > MaxEngineRPM - 500 && RearLeftWheelCollider.rpm >= 0)
 
         {
             // The coroutine is started by name, so renaming ChangingGear breaks this call without

@@ -79,8 +79,7 @@ public class NewMenuScript : MonoBehaviour {
 	
 	void Update ()
 	{
-		// A value of -1 keeps the screen from dimming or sleeping while the menu is open.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		if(camRotateEn)
 		{
 		// The blend counts from the button press and reaches its end after 2.5 seconds (1 / 0.4).

@@ -38,8 +38,7 @@ public class lapmanager : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// -1 stops the screen from sleeping during the race.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		vehiclespeeds = (int)cc2.speed;
 		CurrentSpeed.text = vehiclespeeds.ToString ();
 	}

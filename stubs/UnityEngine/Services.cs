@@ -82,6 +82,11 @@ namespace UnityEngine
 		public static int sleepTimeout { get; set; }
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public class Camera : Behaviour
 	{
 		// The enabled camera on the active object tagged "MainCamera".
